@@ -49,6 +49,7 @@ public class KeyConversionControl : UIBoxBase
 		this.gameObject.SetActive(true);
 		
 		BlackBGControl.Instance.ShowBlackBG(24, playTime, 0.5f, EventLayer.SecondDialog);
+		UIController.Instance.Show(UIBoxType.KeyConversionBox);
 		Award.gameObject.SetActive(false);
 		// Kills any unfinished slide so two position tweens never fight over the transform.
 		HOTween.Kill(transform);
