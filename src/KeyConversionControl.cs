@@ -141,6 +141,14 @@ public class KeyConversionControl : UIBoxBase
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
 		string tempKey = this.KeyConversion.Text;
 		Debug.Log("NewRequestExchangeCode tempKey :" + tempKey);
+		foreach (char word in tempKey)
+		{
+			if (!CheckInputWordIsOK(word))
+			{
+				CallBack("0");
+				return;
+			}
+		}
 		// The callback is set before the native call so the result string reaches this instance.
 		AndroidProxy.Instance.localCallBack2 = CallBack;
 		// Arguments are the receiving object's name, the method name on it, and the typed key.

@@ -50,16 +50,8 @@ public class NewAchievementItem : MonoBehaviour
 		}
 		IconName.SetSprite(iconName);
         
-        curAwardType = NewAchievementData.Instance.GetAwardType(id);
-        curAwardNum = NewAchievementData.Instance.GetAwardNum(id);
         Des.text = NewAchievementData.Instance.GetDescription(id);
-        for (int i=0; i<curAwardType.Length; i++)
-        {
-            if (curAwardType[i] == 1)
-                Coin.text = curAwardNum[i].ToString();
-            else if (curAwardType[i] == 2)
-                Jewel.text = curAwardNum[i].ToString();
-        }
+        InitAward();
 
         // Progress is stored per row slot (Index), while titles, targets and rewards are looked up
         // by achievement id.
@@ -99,6 +91,22 @@ public class NewAchievementItem : MonoBehaviour
             AwardBtn.transform.GetChild(0).GetComponent<EasyFontTextMesh>().text = "已领取";
         }
         InitStar();
+    }
+
+    /// <summary>
+    /// Loads and shows the rewards of the current tier (Id).
+    /// </summary>
+    private void InitAward()
+    {
+        curAwardType = NewAchievementData.Instance.GetAwardType(Id);
+        curAwardNum = NewAchievementData.Instance.GetAwardNum(Id);
+        for (int i=0; i<curAwardType.Length; i++)
+        {
+            if (curAwardType[i] == 1)
+                Coin.text = curAwardNum[i].ToString();
+            else if (curAwardType[i] == 2)
+                Jewel.text = curAwardNum[i].ToString();
+        }
     }
 
     /// <summary>
@@ -202,8 +210,8 @@ public class NewAchievementItem : MonoBehaviour
 
             PlayerData.Instance.SetNewAchievementIds(Index, Id + 1);
 
-            // Id moves on before Refresh, so the row shows the next tier's target while the
-            // rewards paid below are still the old tier's.
+            // Id moves on before Refresh, so the row shows the next tier's target; the rewards
+            // paid below are still the claimed tier's.
             Id = Id + 1;
             // InitStar is delayed half a second, so stars update after the claim effects start.
             Invoke("InitStar", 0.5f);
@@ -219,13 +227,14 @@ public class NewAchievementItem : MonoBehaviour
             Refresh();
         }
 
-        // Pays curAwardType/curAwardNum as loaded in Init; Refresh does not reload them, so a
-        // second claim in the same row pays the first tier's rewards again.
+        // Pays the rewards of the tier just claimed, still loaded, then loads the tier the row
+        // shows now.
         for (int i = 0; i < curAwardType.Length; i++)
         {
             PlayerData.Instance.AddItemNum((PlayerData.ItemType)curAwardType[i], curAwardNum[i]);
             AndroidConfigureAgent.Instance.TDOnReward(curAwardNum[i], "成就-" + (PlayerData.ItemType)curAwardType[i]);
         }
+        InitAward();
         
         // level must be at least 1 here, or StarsObj[-1] throws.
         particleA.transform.position = StarsObj[level-1].transform.position;
