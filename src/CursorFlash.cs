@@ -13,6 +13,12 @@ public class CursorFlash : MonoBehaviour
 		FlashToShow();
 	}
 
+	private void OnDisable ()
+	{
+		// Stops the blink loop; OnEnable starts it again.
+		HOTween.Kill(Cursor);
+	}
+
 	
 	private void FlashToShow ()
 	{

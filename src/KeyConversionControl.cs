@@ -167,7 +167,8 @@ public class KeyConversionControl : UIBoxBase
 		case "0"://Fail
 			ShowDisableKeyHint();
 			Award.gameObject.SetActive(false);
-			StartCoroutine(HideDisableKeyHintIE());
+			StopCoroutine("HideDisableKeyHintIE");
+			StartCoroutine("HideDisableKeyHintIE");
 			break;
 		case "1"://giveCoins 5000
 			// Fades out any failure hint still visible from an earlier try.

@@ -61,6 +61,11 @@ public class JobTests : SceneTest
         Assert.Equal(1f, cursor.color.a, 3);
         Host.Run(0.5f);
         Assert.Equal(0f, cursor.color.a, 3);
+        Host.Run(0.4f);
+        s.Cursor.gameObject.SetActive(false);
+        s.Cursor.gameObject.SetActive(true);
+        Host.Run(0.8f);
+        Assert.Equal(1f, cursor.color.a, 3);
     }
 
     [Fact]
