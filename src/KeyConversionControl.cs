@@ -161,8 +161,7 @@ public class KeyConversionControl : UIBoxBase
 	public void CallBack(string result)
 	{
 		Debug.Log("NewRequestExchangeCode result " + result);
-		string tempResult = result;
-		switch(tempResult)
+		switch(result)
 		{
 		case "0"://Fail
 			ShowDisableKeyHint();
