@@ -51,7 +51,7 @@ public class ShopItemShowBox : UIBoxBase {
     }
     void HideCall()
     {
-        MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+        EventLayerController.Instance.SetEventLayer(EventLayer.UI);
         gameObject.SetActive(false);
     }
 
