@@ -9,7 +9,7 @@ public class UpgradeGuide : MonoBehaviour {
     public GameObject BackBtn;
     public Transform Hand, HandPS;
 
-    private Sequence myQuence;
+    private Sequence mySequence;
 
     public void Show()
     {
@@ -27,9 +27,9 @@ public class UpgradeGuide : MonoBehaviour {
         Hand.localPosition = new Vector3(55, -38, 0);
         HandPS.localPosition = new Vector3(-4, 22, 0);
         // Yoyo makes the hand bob 0.5 s each way. 300 loops last about 150 s.
-        myQuence = new Sequence(new SequenceParms().Loops(300,LoopType.Yoyo));
-        myQuence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(37, -11, 0))));
-        myQuence.Play();
+        mySequence = new Sequence(new SequenceParms().Loops(300,LoopType.Yoyo));
+        mySequence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(37, -11, 0))));
+        mySequence.Play();
     }
 
     private void UpgradeOnClick()
@@ -41,13 +41,13 @@ public class UpgradeGuide : MonoBehaviour {
         SecondUpgradeBtn.SetActive(true);
         BackBtn.SetActive(false);
         // Kill the old sequence first, or two tweens would drive Hand.localPosition at once.
-        HOTween.Kill(myQuence);
+        HOTween.Kill(mySequence);
         Hand.localRotation = Quaternion.Euler(new Vector3(0, 0, 90));
         Hand.localPosition = new Vector3(-56, -307, 0);
         HandPS.localPosition = new Vector3(-99, -343, 0);
-        myQuence = new Sequence(new SequenceParms().Loops(300, LoopType.Yoyo));
-        myQuence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(-35, -295, 0))));
-        myQuence.Play();
+        mySequence = new Sequence(new SequenceParms().Loops(300, LoopType.Yoyo));
+        mySequence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(-35, -295, 0))));
+        mySequence.Play();
         // Once the model box is open, the dimmer moves to ThirdDialog instead of UI.
         BlackBGControl.Instance.ShowBlackBG(80, 0f, 0.8f, EventLayer.ThirdDialog);
         GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.GuideLayer);
@@ -64,13 +64,13 @@ public class UpgradeGuide : MonoBehaviour {
         UpgradeBtn.SetActive(false);
         SecondUpgradeBtn.SetActive(false);
         BackBtn.SetActive(true);
-        HOTween.Kill(myQuence);
+        HOTween.Kill(mySequence);
         Hand.localRotation = Quaternion.Euler(new Vector3(0, 0, 270));
         Hand.localPosition = new Vector3(152, 155, 0);
         HandPS.localPosition = new Vector3(197, 194, 0);
-        myQuence = new Sequence(new SequenceParms().Loops(300, LoopType.Yoyo));
-        myQuence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(128, 140, 0))));
-        myQuence.Play();
+        mySequence = new Sequence(new SequenceParms().Loops(300, LoopType.Yoyo));
+        mySequence.Append(HOTween.To(Hand, 0.5f, new TweenParms().Prop("localPosition", new Vector3(128, 140, 0))));
+        mySequence.Play();
         BlackBGControl.Instance.ShowBlackBG(80, 0f, 0.8f, EventLayer.ThirdDialog);
         GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.GuideLayer);
     }
