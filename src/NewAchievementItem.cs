@@ -102,9 +102,9 @@ public class NewAchievementItem : MonoBehaviour
         curAwardNum = NewAchievementData.Instance.GetAwardNum(Id);
         for (int i=0; i<curAwardType.Length; i++)
         {
-            if (curAwardType[i] == 1)
+            if ((PlayerData.ItemType)curAwardType[i] == PlayerData.ItemType.Coin)
                 Coin.text = curAwardNum[i].ToString();
-            else if (curAwardType[i] == 2)
+            else if ((PlayerData.ItemType)curAwardType[i] == PlayerData.ItemType.Jewel)
                 Jewel.text = curAwardNum[i].ToString();
         }
     }
